@@ -129,6 +129,30 @@ namespace ACM_Converter_AX
     [ComVisible(false)]
     public delegate void __cACMConverter_TagFormatsEventHandler([In, MarshalAs(UnmanagedType.BStr)] string sTagFormat);
 
+    /// <summary>
+    /// The coclass interface, so a program can write new cACMConverter() and get the component
+    /// with both its methods and its events on one reference.
+    /// </summary>
+    [ComImport, Guid("A87C07DC-BD4A-4438-A1CB-89DE3546CBC6"), CoClass(typeof(cACMConverterClass))]
+    public interface cACMConverter : _cACMConverter, __cACMConverter_Event
+    {
+    }
+
+    /// <summary>
+    /// The runtime joins these events to the component through the provider that the attribute
+    /// names; like the delegates, they are not exposed to COM.
+    /// </summary>
+    [ComEventInterface(typeof(__cACMConverter), typeof(__cACMConverter_EventProvider)), ComVisible(false)]
+    public interface __cACMConverter_Event
+    {
+        event __cACMConverter_ProgressEventHandler Progress;
+        event __cACMConverter_DoneEventHandler Done;
+        event __cACMConverter_AbortedEventHandler Aborted;
+        event __cACMConverter_ErrorEventHandler Error;
+        event __cACMConverter_TagCodecsEventHandler TagCodecs;
+        event __cACMConverter_TagFormatsEventHandler TagFormats;
+    }
+
     [ComImport, Guid("A87C07DC-BD4A-4438-A1CB-89DE3546CBC6"), TypeLibType(0x10D0)]
     public interface _cACMConverter
     {
@@ -186,6 +210,14 @@ namespace ACM_Converter_AX
         string GetTagInfo([In, MarshalAs(UnmanagedType.BStr)] string sTagName);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60030023)]
         int GetFormatsByTag([In, MarshalAs(UnmanagedType.BStr)] string sTagsName);
+    }
+
+    /// <summary>
+    /// The coclass interface, so a program can write new cCallback().
+    /// </summary>
+    [ComImport, Guid("D994C2FF-22C0-4124-A564-F031E5C6391A"), CoClass(typeof(cCallbackClass))]
+    public interface cCallback : _cCallback
+    {
     }
 
     [ComImport, TypeLibType(0x10D0), Guid("D994C2FF-22C0-4124-A564-F031E5C6391A")]

@@ -138,6 +138,22 @@ namespace ACM_Converter_AX
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void Samples([In()] [Out()] ref short[] intSamples, [In()] int datalength, [In()] short channels);
+
+        /// <summary>
+        /// Events of __cACMConverter_Event: the runtime hands each add and remove to
+        /// __cACMConverter_EventProvider, which joins the handler to the component.
+        /// </summary>
+        public virtual extern event __cACMConverter_ProgressEventHandler Progress;
+        
+        public virtual extern event __cACMConverter_DoneEventHandler Done;
+        
+        public virtual extern event __cACMConverter_AbortedEventHandler Aborted;
+        
+        public virtual extern event __cACMConverter_ErrorEventHandler Error;
+        
+        public virtual extern event __cACMConverter_TagCodecsEventHandler TagCodecs;
+        
+        public virtual extern event __cACMConverter_TagFormatsEventHandler TagFormats;
     }
 
     /// <summary>

@@ -362,6 +362,67 @@ namespace ACM_Converter_AX
 			}
         }
         
+        // C# does not take add_X and remove_X as event accessors, so each event of the interface
+        // is implemented explicitly and hands on to them.
+        event __cACMConverter_ProgressEventHandler __cACMConverter_Event.Progress
+        {
+            add { this.add_Progress(value); }
+            remove { this.remove_Progress(value); }
+        }
+
+        event __cACMConverter_DoneEventHandler __cACMConverter_Event.Done
+        {
+            add { this.add_Done(value); }
+            remove { this.remove_Done(value); }
+        }
+
+        event __cACMConverter_AbortedEventHandler __cACMConverter_Event.Aborted
+        {
+            add { this.add_Aborted(value); }
+            remove { this.remove_Aborted(value); }
+        }
+
+        event __cACMConverter_ErrorEventHandler __cACMConverter_Event.Error
+        {
+            add { this.add_Error(value); }
+            remove { this.remove_Error(value); }
+        }
+
+        event __cACMConverter_TagCodecsEventHandler __cACMConverter_Event.TagCodecs
+        {
+            add { this.add_TagCodecs(value); }
+            remove { this.remove_TagCodecs(value); }
+        }
+
+        event __cACMConverter_TagFormatsEventHandler __cACMConverter_Event.TagFormats
+        {
+            add { this.add_TagFormats(value); }
+            remove { this.remove_TagFormats(value); }
+        }
+
+        /// <summary>
+        /// Ends every connection still held and releases the connection point, under the same lock
+        /// as add_ and remove_; both fields are then null, so a later add_ call runs Init again.
+        /// </summary>
+        public void Finalize()
+        {
+			lock(this)
+			{
+				if ((this.m_ConnectionPoint != null))
+				{
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int index = 0; (index < count); index = (index + 1))
+					{
+						__cACMConverter_SinkHelper helper = ((__cACMConverter_SinkHelper)(this.m_aEventSinkHelpers[index]));
+						this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+					this.m_ConnectionPoint = null;
+					this.m_aEventSinkHelpers = null;
+				}
+			}
+        }
+
         public void Dispose()
         {
             this.Finalize();

@@ -9,7 +9,7 @@ namespace ACM_Converter_AX
     
     
     /// <summary>
-    /// 	Event implementation for connectionpoint: _cACMConverter
+    /// 	Event implementation for connectionpoint: __cACMConverter
     /// </summary>
     internal sealed partial class __cACMConverter_EventProvider : __cACMConverter_Event, System.IDisposable
     {
@@ -32,9 +32,9 @@ namespace ACM_Converter_AX
         /// </summary>
         private void Init()
         {
-            IConnectionPoint tempConnectionPoint = null;
+            IConnectionPoint connectionPoint = null;
             // Interface ID of the event interface whose connection point is requested.
-            System.Guid tempRef_g = new System.Guid(new byte[] {
+            System.Guid eventInterfaceId = new System.Guid(new byte[] {
                         120,
                         95,
                         47,
@@ -53,8 +53,8 @@ namespace ACM_Converter_AX
                         179});
             // The ComTypes signature turns a failing HRESULT into an exception. m_ConnectionPoint
             // then stays null, and the next add_ call retries Init.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tempRef_g, out tempConnectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(tempConnectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventInterfaceId, out connectionPoint);
+            this.m_ConnectionPoint = connectionPoint;
             // A fresh list goes with each new connection point. The list is null whenever no
             // connection point is held.
             this.m_aEventSinkHelpers = new ArrayList();

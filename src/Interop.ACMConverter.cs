@@ -86,11 +86,11 @@ namespace ACM_Converter_AX
     }
 
     /// <summary>
-    /// Events arrive as IDispatch calls (InterfaceType 2), matched by DispId, not by name. These
+    /// Events arrive as IDispatch calls, matched by DispId, not by name. These
     /// DispIds must stay equal to those in the component's type library, or the sink silently stops
     /// receiving that event.
     /// </summary>
-    [ComImport, Guid("E92F5F78-2ADA-4459-A555-26CFFD9377B3"), TypeLibType(0x1090), InterfaceType(2)]
+    [ComImport, Guid("E92F5F78-2ADA-4459-A555-26CFFD9377B3"), TypeLibType(0x1090), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface __cACMConverter
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(1)]
